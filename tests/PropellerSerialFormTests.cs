@@ -200,15 +200,10 @@ namespace SimpleSerial.Tests
         [Fact]
         public void TestDelimSweepsThePins()
         {
+            int[] pins = { 16, 17, 18, 19, 20, 21, 22, 23, 22, 21, 20, 19, 18, 17, 16, 17, 18, 19, 20, 21, 22, 23, 22, 21, 20, 19, 18, 17, 16 };
             StringBuilder expected = new StringBuilder();
-            int[] sweep = { 16, 23, 16, 23, 16 };
-            expected.Append("pin16=1\r\npin16=0\r\n");
-            for (int leg = 1; leg < sweep.Length; ++leg)
-            {
-                int step = Math.Sign(sweep[leg] - sweep[leg - 1]);
-                for (int pin = sweep[leg - 1] + step; pin != sweep[leg] + step; pin += step)
-                    expected.Append("pin" + pin + "=1\r\npin" + pin + "=0\r\n");
-            }
+            foreach (int pin in pins)
+                expected.Append("pin" + pin + "=1\r\npin" + pin + "=0\r\n");
             Start();
 
             Call("button3_Click", null, EventArgs.Empty);
