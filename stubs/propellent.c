@@ -8,14 +8,12 @@
 #include <glob.h>
 #include <poll.h>
 #include <stdio.h>
-#include <string.h>
 #include <termios.h>
 #include <unistd.h>
 
 #define ENQ 0x05
 
 static int guiMode;
-static int initialised;
 static char versionText[256];
 
 void InitPropellent(void *winHandle, int storePrefs, const char *regPath)
@@ -23,12 +21,11 @@ void InitPropellent(void *winHandle, int storePrefs, const char *regPath)
     (void)winHandle;
     (void)storePrefs;
     (void)regPath;
-    initialised = 1;
+    guiMode = 0;
 }
 
 void FinalizePropellent(void)
 {
-    initialised = 0;
     guiMode = 0;
 }
 
