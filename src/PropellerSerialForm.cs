@@ -114,6 +114,12 @@ namespace SimpleSerial
         
         private void buttonStart_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when no port exists or detection did not find its port listed.
+            if (cbxSerialPort.SelectedItem == null)
+            {
+                MessageBox.Show("No serial port is selected");
+                return;
+            }
             serialPort1.PortName = cbxSerialPort.SelectedItem.ToString();
             // The speed items are plain digit strings, so they convert directly to the baud rate.
             serialPort1.BaudRate = Convert.ToInt32(cbxSerialSpeed.SelectedItem.ToString());
@@ -146,8 +152,9 @@ namespace SimpleSerial
             switch (cbxStopBits.SelectedItem.ToString())
             {
                 case "None":
-                    serialPort1.StopBits = System.IO.Ports.StopBits.None;
-                    break;
+                    // A serial port always sends at least one stop bit, so the port rejects None.
+                    MessageBox.Show("Port cannot be opened with no stop bits");
+                    return;
                 case "1":
                     serialPort1.StopBits = System.IO.Ports.StopBits.One;
                     break;
@@ -254,15 +261,20 @@ namespace SimpleSerial
 
         /// <summary>
         /// DataReceived is raised on a worker thread, so the text is handed to the UI thread
-        /// through Invoke before any control is touched.
+        /// through BeginInvoke before any control is touched. The worker does not wait for the
+        /// UI thread, which may itself be waiting in Close for the worker to finish.
         /// </summary>
         private void serialPort1_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             // ReadExisting decodes with serialPort1.Encoding, which the port scan sets to ASCII.
-            RxString = serialPort1.ReadExisting();
-            // Invoke waits until DisplayText has run, so RxString is used before the next read
-            // replaces it.
-            this.Invoke(new EventHandler(DisplayText));
+            string text = serialPort1.ReadExisting();
+            // Each read's text is set into RxString on the UI thread just before DisplayText
+            // runs, so the next read cannot replace it first.
+            this.BeginInvoke(new MethodInvoker(delegate
+            {
+                RxString = text;
+                DisplayText(this, EventArgs.Empty);
+            }));
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -270,8 +282,8 @@ namespace SimpleSerial
             cbxSerialPort.Items.Clear();
 
             string[] ports = System.IO.Ports.SerialPort.GetPortNames();
-            // Each port is opened and closed once at 115200 baud with ASCII; an Open that throws
-            // ends the handler before the version query.
+            // Each port is opened and closed once at 115200 baud with ASCII; a port that cannot be
+            // opened, e.g. one in use elsewhere, is passed over.
             foreach (string port in ports)
             {
                 cbxSerialPort.Items.Add(port);
@@ -281,8 +293,14 @@ namespace SimpleSerial
                 serialPort1.PortName = port;
                 serialPort1.BaudRate = 115200;
                 serialPort1.Encoding = System.Text.Encoding.ASCII;
-                serialPort1.Open();
-                serialPort1.Close();
+                try
+                {
+                    serialPort1.Open();
+                    serialPort1.Close();
+                }
+                catch (System.Exception)
+                {
+                }
             }
 
             IntPtr propInfoIntPtr = GetPropellerVersion();
@@ -461,8 +479,14 @@ namespace SimpleSerial
                 serialPort1.PortName = port;
                 serialPort1.BaudRate = 115200;
                 serialPort1.Encoding = System.Text.Encoding.ASCII;
-                serialPort1.Open();
-                serialPort1.Close();               
+                try
+                {
+                    serialPort1.Open();
+                    serialPort1.Close();
+                }
+                catch (System.Exception)
+                {
+                }
             }
 
             IntPtr propInfoIntPtr = GetPropellerVersion();

@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -14,6 +15,8 @@ namespace SimpleSerial.Tests
     public class PropellerSerialFormTests : IDisposable
     {
         private const string Port = "/dev/ttyUSB0";
+        // A plain file named as a port: Open fails on it as on a port in use elsewhere.
+        private const string PortInUse = "/dev/ttyS9";
         private readonly PropellerSerialForm form;
 
         public PropellerSerialFormTests()
@@ -78,8 +81,40 @@ namespace SimpleSerial.Tests
         }
 
         /// <summary>
-        /// Raises DataReceived as Windows' .NET would, until the output box shows the text or
-        /// time runs out; returns what it shows.
+        /// Clicks Start and closes each message box it shows; returns how many it showed.
+        /// </summary>
+        private int StartAndCloseMessages()
+        {
+            int shown = 0;
+            Timer closer = new Timer();
+            closer.Interval = 100;
+            closer.Tick += delegate
+            {
+                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (open != form)
+                    {
+                        shown++;
+                        open.Close();
+                    }
+                }
+            };
+            closer.Start();
+            try
+            {
+                ((Button)Find("btnStart")).PerformClick();
+            }
+            finally
+            {
+                closer.Dispose();
+            }
+            return shown;
+        }
+
+        /// <summary>
+        /// Raises DataReceived on a worker thread as Windows' .NET would, while the UI thread
+        /// waits for it as Close does, until the output box shows the text or time runs out;
+        /// returns what it shows.
         /// </summary>
         private string Receive(string expected)
         {
@@ -88,9 +123,15 @@ namespace SimpleSerial.Tests
             while (output.Text != expected && DateTime.Now < end)
             {
                 if (SerialPort1.BytesToRead > 0)
-                    Call("serialPort1_DataReceived", SerialPort1, null);
+                {
+                    System.Threading.Thread worker = new System.Threading.Thread(delegate() { Call("serialPort1_DataReceived", SerialPort1, null); });
+                    worker.IsBackground = true;
+                    worker.Start();
+                    Assert.True(worker.Join(2000), "DataReceived waits on the UI thread");
+                }
                 else
                     System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
             }
             return output.Text;
         }
@@ -121,6 +162,46 @@ namespace SimpleSerial.Tests
             Assert.Equal(Port, Find("tbxPropPortFound").Text);
             Assert.Equal("1", Find("tbxPropChipVersion").Text);
             Assert.Equal(Port, ((ComboBox)Find("cbxSerialPort")).SelectedItem);
+        }
+
+        [Fact]
+        public void DetectionPassesOverAPortThatCannotBeOpened()
+        {
+            System.IO.File.WriteAllText(PortInUse, "");
+            try
+            {
+                using (PropellerSerialForm loaded = new PropellerSerialForm())
+                {
+                    loaded.Show();
+                    Assert.Equal(Port, loaded.Controls["tbxPropPortFound"].Text);
+                    loaded.Close();
+                }
+                Find("tbxPropPortFound").Text = "";
+
+                ((Button)Find("btnDetectPort")).PerformClick();
+
+                Assert.Contains(PortInUse, ((ComboBox)Find("cbxSerialPort")).Items.Cast<string>());
+                Assert.Equal(Port, Find("tbxPropPortFound").Text);
+                Assert.Equal(Port, ((ComboBox)Find("cbxSerialPort")).SelectedItem);
+            }
+            finally
+            {
+                System.IO.File.Delete(PortInUse);
+            }
+        }
+
+        [Fact]
+        public void StartRefusesStopBitsNoneAndNoSelectedPort()
+        {
+            Pick("cbxStopBits", "None");
+            Assert.Equal(1, StartAndCloseMessages());
+            Assert.False(SerialPort1.IsOpen);
+
+            Pick("cbxStopBits", "1");
+            ((ComboBox)Find("cbxSerialPort")).SelectedIndex = -1;
+            Assert.Equal(1, StartAndCloseMessages());
+            Assert.False(SerialPort1.IsOpen);
+            Assert.True(Find("btnStart").Enabled);
         }
 
         [Fact]
