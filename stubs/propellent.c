@@ -13,25 +13,23 @@
 
 #define ENQ 0x05
 
-static int guiMode;
 static char versionText[256];
 
+/* The stand-in keeps no preferences and shows no windows, so these calls change nothing. */
 void InitPropellent(void *winHandle, int storePrefs, const char *regPath)
 {
     (void)winHandle;
     (void)storePrefs;
     (void)regPath;
-    guiMode = 0;
 }
 
 void FinalizePropellent(void)
 {
-    guiMode = 0;
 }
 
 void SetGUIMode(int mode)
 {
-    guiMode = mode;
+    (void)mode;
 }
 
 /* Returns the chip version (0-255) of a Propeller on the port, or -1. */
