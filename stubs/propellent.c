@@ -4,6 +4,7 @@
  * GetPropellerVersion searches the serial ports for a chip that answers the
  * enquiry byte ENQ with its version byte; the stand-in shows no windows.
  */
+#include <errno.h>
 #include <fcntl.h>
 #include <glob.h>
 #include <poll.h>
@@ -50,7 +51,11 @@ static int queryPort(const char *path)
     if (write(fd, &byte, 1) == 1)
     {
         struct pollfd p = { fd, POLLIN, 0 };
-        if (poll(&p, 1, 500) > 0 && read(fd, &byte, 1) == 1)
+        int ready;
+        /* The signals Mono sends its threads, e.g. for garbage collection, can cut the wait short. */
+        while ((ready = poll(&p, 1, 500)) < 0 && errno == EINTR)
+            ;
+        if (ready > 0 && read(fd, &byte, 1) == 1)
             version = byte;
     }
     close(fd);
