@@ -56,7 +56,7 @@ namespace SimpleSerial
         /// <summary>
         /// The port is closed before the library is finalised.
         /// </summary>
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void SimpleSerial_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (serialPort1.IsOpen) serialPort1.Close();
             FinalizePropellent();
@@ -236,7 +236,7 @@ namespace SimpleSerial
             }
         }
 
-        private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
+        private void tbxSerialData_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (serialPort1.IsOpen)
             {
@@ -277,7 +277,7 @@ namespace SimpleSerial
             }));
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnDetectPort_Click(object sender, EventArgs e)
         {
             cbxSerialPort.Items.Clear();
 
@@ -326,7 +326,7 @@ namespace SimpleSerial
             }
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnClearText_Click(object sender, EventArgs e)
         {
             tbxSerialData.Text = "";
         }
@@ -457,7 +457,7 @@ namespace SimpleSerial
             MessageBox.Show(propInfo.ToString());
         }
 
-        private void textBox2_TextChanged(object sender, EventArgs e)
+        private void tbxDataBits_TextChanged(object sender, EventArgs e)
         {
 
         }

@@ -89,7 +89,7 @@ namespace SimpleSerial
             this.tbxSerialData.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbxSerialData.Size = new System.Drawing.Size(541, 268);
             this.tbxSerialData.TabIndex = 2;
-            this.tbxSerialData.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox1_KeyPress);
+            this.tbxSerialData.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbxSerialData_KeyPress);
             // 
             // serialPort1
             // 
@@ -103,7 +103,7 @@ namespace SimpleSerial
             this.btnDetectPort.TabIndex = 3;
             this.btnDetectPort.Text = "Detect Port";
             this.btnDetectPort.UseVisualStyleBackColor = true;
-            this.btnDetectPort.Click += new System.EventHandler(this.button1_Click);
+            this.btnDetectPort.Click += new System.EventHandler(this.btnDetectPort_Click);
             // 
             // cbxSerialPort
             // 
@@ -155,7 +155,7 @@ namespace SimpleSerial
             this.tbxDataBits.Size = new System.Drawing.Size(43, 20);
             this.tbxDataBits.TabIndex = 9;
             this.tbxDataBits.Text = "8";
-            this.tbxDataBits.TextChanged += new System.EventHandler(this.textBox2_TextChanged);
+            this.tbxDataBits.TextChanged += new System.EventHandler(this.tbxDataBits_TextChanged);
             // 
             // lblParityBits
             // 
@@ -191,7 +191,7 @@ namespace SimpleSerial
             this.btnClearText.TabIndex = 15;
             this.btnClearText.Text = "Clear Text";
             this.btnClearText.UseVisualStyleBackColor = true;
-            this.btnClearText.Click += new System.EventHandler(this.button2_Click);
+            this.btnClearText.Click += new System.EventHandler(this.btnClearText_Click);
             // 
             // cbxStopBits
             // 
@@ -338,7 +338,7 @@ namespace SimpleSerial
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "PropellerSerialForm";
             this.Text = "Propeller Serial App";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SimpleSerial_FormClosing);
             this.Load += new System.EventHandler(this.SimpleSerial_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
