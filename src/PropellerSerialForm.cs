@@ -441,7 +441,7 @@ namespace SimpleSerial
                 writeBuffer[index++] = i;
             }
 
-            writeBuffer[index++] = (byte)13;   //carraige return
+            writeBuffer[index++] = 13;   //carraige return
             serialPort1.Write(writeBuffer, 0, writeBuffer.Length);
         }
 
